@@ -1,0 +1,32 @@
+using UnityEngine;
+public class lightScriptLong : MonoBehaviour
+{
+    public float Sqr;
+    bool Impact;
+
+    // Use this for initialization
+    void Start()
+    {
+        Impact = true;
+        gameObject.GetComponent<Light>().intensity = 5;
+        // Squares the starting intensity and keeps its sign, so Sqr is 25 for the intensity of 5
+        // set just above.
+        Sqr = gameObject.GetComponent<Light>().intensity * gameObject.GetComponent<Light>().intensity * (gameObject.GetComponent<Light>().intensity < 0.0f ? -1 : 1);
+    }
+   void Update()
+    {
+        if (Impact)
+        {
+            // The step is divided by deltaTime, so the light dims faster at higher frame rates; at
+            // 60 fps each frame removes about 0.075.
+            gameObject.GetComponent<Light>().intensity -= (1f / Time.deltaTime) * Sqr * 0.00005f; 
+            if (gameObject.GetComponent<Light>().intensity <= 0)
+            {
+                // The whole object is destroyed once the light reaches zero, not only the light
+                // component.
+                Destroy(gameObject);
+            }
+        }
+
+    }
+}
