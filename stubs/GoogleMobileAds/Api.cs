@@ -27,7 +27,7 @@ namespace GoogleMobileAds.Api
         protected void Load()
         {
             string fill = Environment.GetEnvironmentVariable("ADS_FILL");
-            loaded = fill == null || Array.IndexOf(fill.Split(','), "admob") >= 0;
+            loaded = string.IsNullOrEmpty(fill) || Array.IndexOf(fill.Split(','), "admob") >= 0;
         }
 
         public bool IsLoaded() { return loaded; }

@@ -17,7 +17,7 @@ namespace UnityEngine.Advertisements
         public static bool IsReady(string placementId = "video")
         {
             string fill = Environment.GetEnvironmentVariable("ADS_FILL");
-            return fill == null || Array.IndexOf(fill.Split(','), "unity") >= 0;
+            return string.IsNullOrEmpty(fill) || Array.IndexOf(fill.Split(','), "unity") >= 0;
         }
 
         public static void Show(string placementId = "video", ShowOptions options = null)
