@@ -39,12 +39,13 @@ public static class Host
                 case "stay": Touch(arg, "OnTriggerStay"); break;
                 case "exit": Touch(arg, "OnTriggerExit"); break;
                 case "hit":
-                    GameObject other = GameObject.Find(arg);
-                    if (Missing(other, arg) || Truck() == null) break;
-                    Truck().SendMessage("OnCollisionEnter", new Collision(other));
+                    GameObject other = GameObject.Find(arg ?? "");
+                    GameObject hitter = Missing(other, arg) ? null : Truck();
+                    if (hitter != null) hitter.SendMessage("OnCollisionEnter", new Collision(other));
                     break;
                 case "speed":
-                    if (Truck() != null) Truck().GetComponent<RCCCarControllerV2>().speed = float.Parse(arg, CultureInfo.InvariantCulture);
+                    GameObject truck = Truck();
+                    if (truck != null) truck.GetComponent<RCCCarControllerV2>().speed = float.Parse(arg, CultureInfo.InvariantCulture);
                     break;
                 case "wait":
                     int frames = (int)Math.Round(double.Parse(arg, CultureInfo.InvariantCulture) / FrameTime);
@@ -67,10 +68,12 @@ public static class Host
     public static GameObject Find(string name)
     {
         GameObject found = GameObject.Find(name);
+        if (found != null)
+            return found;
         foreach (GameObject go in Engine.Objects)
-            if (found == null && go.name == name)
-                found = go;
-        return found;
+            if (go.name == name)
+                return go;
+        return null;
     }
 
     /// <summary>The player's truck: the active object tagged Player.</summary>
@@ -101,11 +104,17 @@ public static class Host
             Console.WriteLine("no button for " + method);
             return;
         }
+        ParameterInfo[] parameters = m.GetParameters();
         object value = null;
-        if (m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(int))
+        if (parameters.Length == 1 && parameters[0].ParameterType == typeof(int))
             value = int.Parse(arg, CultureInfo.InvariantCulture);
-        else if (m.GetParameters().Length == 1 && Missing((GameObject)(value = Find(arg ?? "")), arg))
-            return;
+        else if (parameters.Length == 1)
+        {
+            GameObject target = Find(arg ?? "");
+            if (Missing(target, arg))
+                return;
+            value = target;
+        }
         Engine.Call(controller, method, value);
     }
 
