@@ -40,6 +40,14 @@ public class GameTests
         return Run("click StartLevelNo " + level, "wait 1.5");
     }
 
+    /// <summary>Lets the level's timer run out: the next frame shows time over.</summary>
+    static void RunOutOfTime()
+    {
+        Timer.instance.minutes = 0;
+        Timer.instance.seconds = 0.01f;
+        Run("wait 0.1");
+    }
+
     static bool On(string name) { return Host.Find(name).activeInHierarchy; }
     static string Text(string name) { return Host.Find(name).GetComponent<Text>().text; }
     static Vector3 At(string name) { return Host.Find(name).transform.position; }
@@ -220,9 +228,7 @@ public class GameTests
         Timer.instance.seconds = 0.01f;
         Run("wait 0.1");
         Assert.Equal("00:59", Text("Timer"));
-        Timer.instance.minutes = 0;
-        Timer.instance.seconds = 0.01f;
-        Run("wait 0.1");
+        RunOutOfTime();
         Assert.True(On("TimeOverPanel"));
         Host.Find("TimeOverPanel").SetActive(false);
         Time.timeScale = 1f;
@@ -359,9 +365,7 @@ public class GameTests
     public void RewardedAdMobVideoGivesExtraTime()
     {
         Level(1);
-        Timer.instance.minutes = 0;
-        Timer.instance.seconds = 0.01f;
-        Run("wait 0.1");
+        RunOutOfTime();
         Assert.Contains("[ad] AdMob rewarded video shown", Run("click ShowRewardedVideoAds", "wait 0.1"));
         Assert.Equal("01:02", Text("Timer"));
         Assert.False(On("TimeOverPanel"));
@@ -378,9 +382,8 @@ public class GameTests
             Environment.SetEnvironmentVariable("ADS_FILL", fill);
             Host.Start();
             Level(1);
-            Timer.instance.minutes = 0;
-            Timer.instance.seconds = 0.01f;
-            string output = Run("wait 0.1", "click ShowRewardedVideoAds", "wait 0.1");
+            RunOutOfTime();
+            string output = Run("click ShowRewardedVideoAds", "wait 0.1");
             Assert.Equal(fill == "unity", output.Contains("[ad] Unity Ads rewardedVideo shown"));
             Assert.Equal(fill == "unity" ? "01:02" : "00:00", Text("Timer"));
             Assert.Equal(fill == "none", On("TimeOverPanel"));
