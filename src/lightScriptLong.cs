@@ -17,9 +17,9 @@ public class lightScriptLong : MonoBehaviour
     {
         if (Impact)
         {
-            // The step is divided by deltaTime, so the light dims faster at higher frame rates; at
-            // 60 fps each frame removes about 0.075.
-            gameObject.GetComponent<Light>().intensity -= (1f / Time.deltaTime) * Sqr * 0.00005f; 
+            // The step is scaled by deltaTime, so the light dims by 4.5 a second at any frame rate
+            // (about 0.075 a frame at 60 fps).
+            gameObject.GetComponent<Light>().intensity -= Time.deltaTime * Sqr * 0.18f; 
             if (gameObject.GetComponent<Light>().intensity <= 0)
             {
                 // The whole object is destroyed once the light reaches zero, not only the light

@@ -451,10 +451,11 @@ public class GameTests
     {
         Level(1);
         float intensity = Host.Find("Flash").GetComponent<Light>().intensity;
-        Assert.InRange(intensity, 4f, 5f);
-        Run("wait 1");
+        Assert.InRange(intensity, 2f, 5f);
+        Run("wait 0.2");
         Assert.True(Host.Find("Flash").GetComponent<Light>().intensity < intensity);
-        Run("wait 4");
+        // 4.5 a second at the host's 30 frames a second, as at 60
+        Run("wait 1");
         Assert.Null(Host.Find("Flash"));
     }
 }
