@@ -89,7 +89,7 @@ public class MainMenuScript : MonoBehaviour
     public void Settings()
     {
         ControlSettingPanel.gameObject.SetActive(true);
-        MainMenuPanel.gameObject.SetActive(true);
+        MainMenuPanel.gameObject.SetActive(false);
         
         
 

@@ -80,7 +80,7 @@ public class GameTests
         Run("click levelpanel");
         Assert.True(On("LevelPanel") && !On("CarSelectionPanel"));
         Run("click backlevel", "click Nextlevelpanel", "click backcarselect", "click Settings");
-        Assert.True(On("ControlSettingPanel") && On("MainMenuPanel") && On("LevelPanel"));
+        Assert.True(On("ControlSettingPanel") && !On("MainMenuPanel") && On("LevelPanel"));
         Run("click Back");
         Assert.True(!On("ControlSettingPanel") && !On("LevelPanel") && On("MainMenuPanel"));
         Assert.False(Host.Do("click Quit"));
