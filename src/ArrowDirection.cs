@@ -4,20 +4,20 @@ public class ArrowDirection : MonoBehaviour
 {
 
     public Transform target;
-    Vector3 temp1;
-    Vector3 temp2;
+    Vector3 followPosition;
+    Vector3 followAngles;
 
     void Start()
     {
         // The player car is looked up one second late; until then target stays unset and Update
         // does nothing.
-        Invoke("Fucn",1f);
+        Invoke("FindTarget",1f);
     }
-    void Fucn()
+    void FindTarget()
     {
         target = FindObjectOfType<RCCCarControllerV2>().transform;
-        temp1 = transform.position;
-        temp2 = transform.eulerAngles;
+        followPosition = transform.position;
+        followAngles = transform.eulerAngles;
     }
     void Update()
     {
@@ -25,11 +25,11 @@ public class ArrowDirection : MonoBehaviour
         {
             // Only x and z follow the car; the height and the x and z rotation keep the values
             // captured when the target was found.
-            temp1.x = target.position.x;
-            temp1.z = target.position.z;
-            transform.position = temp1;
-            temp2.y = target.eulerAngles.y;
-            transform.eulerAngles = temp2;
+            followPosition.x = target.position.x;
+            followPosition.z = target.position.z;
+            transform.position = followPosition;
+            followAngles.y = target.eulerAngles.y;
+            transform.eulerAngles = followAngles;
             
         }
     }

@@ -27,7 +27,7 @@ public class Fade : MonoBehaviour {
         {
             fadeImage.SetActive(true);
             // The image is shown at once but the fade-in starts half a second later.
-            Invoke("Func", 0.5f);
+            Invoke("FadeInThenOut", 0.5f);
         }
     }
         void Update()
@@ -59,11 +59,11 @@ public class Fade : MonoBehaviour {
             targetAlpha = 1.0f;
 
         }
-    void Func()
+    void FadeInThenOut()
     {
         FadeIn();
-        // Timeline after Func: fade in, start fading out at 3 s, hide the image at 4 s, so the
-        // fade-out gets only about a second.
+        // Timeline after FadeInThenOut: fade in, start fading out at 3 s, hide the image at 4 s, so
+        // the fade-out gets only about a second.
         Invoke("FadeOut", 3f);
         Invoke("OFF_FadeImage", 4f);
     }

@@ -10,7 +10,7 @@ public class PickupPoint : MonoBehaviour
 
     public GameObject Pick_Point;
     public GameObject Drop_Point;
-    GameObject temp;
+    GameObject truck;
     /// <summary>
     /// Set on first entry so later entries neither reload cargo nor pay again.
     /// </summary>
@@ -225,7 +225,7 @@ public class PickupPoint : MonoBehaviour
 
             // The truck is kept so OnEngine can release it. Making it kinematic stops physics
             // moving it while cargo loads, and it must have a Rigidbody.
-            temp = col.gameObject;
+            truck = col.gameObject;
             col.gameObject.GetComponent<Rigidbody>().isKinematic = true;
             // The release comes at three seconds, one second after the payout at two.
             Invoke("OnEngine", 3f);
@@ -246,7 +246,7 @@ public class PickupPoint : MonoBehaviour
     }
     void OnEngine()
     {
-        temp.GetComponent<Rigidbody>().isKinematic = false;
+        truck.GetComponent<Rigidbody>().isKinematic = false;
 
     }
 }
