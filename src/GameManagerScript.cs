@@ -15,8 +15,8 @@ public class GameManagerScript : MonoBehaviour
     public GameObject rccCamera;
     public GameObject[] dashboardCamera;
     GameObject otherCamera;
-    int n;
-    int i;
+    int startLevel;
+    int level;
     bool once2;
     bool once1;
     bool camVal;
@@ -113,8 +113,8 @@ public class GameManagerScript : MonoBehaviour
     public void LevelComplete ()
     {
         LevelCompletePanel.gameObject.SetActive(true);
-        n = PlayerPrefs.GetInt("StartLevel", 1);
-        i = PlayerPrefs.GetInt("Level", 1);
+        startLevel = PlayerPrefs.GetInt("StartLevel", 1);
+        level = PlayerPrefs.GetInt("Level", 1);
         if(PlayerPrefs.GetString("Controls")== "Steering")
         {
             RCCCarControllerV2.Instance.steeringWheelControl = false;
@@ -122,11 +122,11 @@ public class GameManagerScript : MonoBehaviour
         // StartLevel only advances when the highest unlocked level is not above the current one,
         // so replaying an old level unlocks nothing; once1 stops a second call from unlocking
         // twice.
-        if (n <= i && !once1)
+        if (startLevel <= level && !once1)
         {
             
             // With Level at 3 and StartLevel at 3, StartLevel becomes 4.
-            PlayerPrefs.SetInt("StartLevel", ++i);
+            PlayerPrefs.SetInt("StartLevel", ++level);
             once1 = true;
             Time.timeScale = 0.000001f;
         }

@@ -4,11 +4,11 @@ using UnityEngine.UI;
 public class LevelIconController : MonoBehaviour {
 
     public int level;
-    int n;
+    int startLevel;
 	// Use this for initialization
 	void Start ()
     {
-        n = PlayerPrefs.GetInt("StartLevel", 1);
+        startLevel = PlayerPrefs.GetInt("StartLevel", 1);
 
     }
 	
@@ -17,7 +17,7 @@ public class LevelIconController : MonoBehaviour {
     {
 	 // Levels up to the saved StartLevel are playable; their first child, if any, is hidden.
 	 // StartLevel is read only in Start.
-	 if(level <= n)
+	 if(level <= startLevel)
         {
             GetComponent<Button>().enabled = true;
             if (transform.childCount > 0)

@@ -143,10 +143,10 @@ public class MainMenuScript : MonoBehaviour
     {
 
     }
-    public void StartLevelNo(int n)
+    public void StartLevelNo(int level)
     {
         // PickupPoint reads this "Level" value to pick the cargo.
-        PlayerPrefs.SetInt("Level", n);
+        PlayerPrefs.SetInt("Level", level);
         
         LevelPanel.SetActive(false);
         loadingPanel.SetActive(true);
