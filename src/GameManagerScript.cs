@@ -187,8 +187,7 @@ public class GameManagerScript : MonoBehaviour
     public void RequestRewardBasedVideo()
     {
         // to create a new AdRequest and load Reward based add
-      string adUnitId = rewardedAdID;
-                rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), adUnitId);
+        rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), rewardedAdID);
 
     }
     public void ShowRewardedVideoAds()

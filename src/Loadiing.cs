@@ -28,7 +28,7 @@ public class Loadiing : MonoBehaviour
         // starting twice.
         if (loading.fillAmount > 0.6f && !loadOnce)
         {
-            AsyncOperation loadingScene = Application.LoadLevelAsync(loadScene);
+            Application.LoadLevelAsync(loadScene);
             loadOnce = true;
         }
         if (loading.fillAmount > 0.25f && !once)
