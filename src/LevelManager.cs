@@ -180,18 +180,18 @@ public class LevelManager : MonoBehaviour
         // keeps the controller's existing settings.
         if (PlayerPrefs.GetString("Controls") == "Arrows")
         {
-            RCCCarControllerV2.Instance.gameObject.GetComponent<RCCCarControllerV2>().steeringWheelControl = false; 
-            RCCCarControllerV2.Instance.gameObject.GetComponent<RCCCarControllerV2>().useAccelerometerForSteer = false;
+            RCCCarControllerV2.Instance.steeringWheelControl = false; 
+            RCCCarControllerV2.Instance.useAccelerometerForSteer = false;
         }
         else if (PlayerPrefs.GetString("Controls") == "Steering")
         {
-            RCCCarControllerV2.Instance.gameObject.GetComponent<RCCCarControllerV2>().steeringWheelControl = true;
-            RCCCarControllerV2.Instance.gameObject.GetComponent<RCCCarControllerV2>().useAccelerometerForSteer = false;
+            RCCCarControllerV2.Instance.steeringWheelControl = true;
+            RCCCarControllerV2.Instance.useAccelerometerForSteer = false;
         }
         else if (PlayerPrefs.GetString("Controls") == "Tilt")
         {
-            RCCCarControllerV2.Instance.gameObject.GetComponent<RCCCarControllerV2>().steeringWheelControl = false;
-            RCCCarControllerV2.Instance.gameObject.GetComponent<RCCCarControllerV2>().useAccelerometerForSteer = true;
+            RCCCarControllerV2.Instance.steeringWheelControl = false;
+            RCCCarControllerV2.Instance.useAccelerometerForSteer = true;
         }
         // Mobile input is turned on for every control mode.
         RCCCarControllerV2.Instance.mobileController = true;
