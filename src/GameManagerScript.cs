@@ -19,7 +19,7 @@ public class GameManagerScript : MonoBehaviour
     int level;
     bool once2;
     bool once1;
-    bool camVal;
+    bool dashboardCameraOn;
     public static GameManagerScript Instance;
     bool once;
     // Rewards video on Admob
@@ -34,7 +34,7 @@ public class GameManagerScript : MonoBehaviour
         // Other scripts reach this manager through Instance, so it is only valid after this Start
         // has run.
         Instance = this;
-        camVal = false;
+        dashboardCameraOn = false;
         // The saved vehicle index picks the dashboard camera; it must be within the
         // dashboardCamera array.
         otherCamera = dashboardCamera[PlayerPrefs.GetInt("Vehicles", 0)].gameObject;
@@ -170,17 +170,17 @@ public class GameManagerScript : MonoBehaviour
 
     public void cameracheck()
     {
-        if (!camVal)
+        if (!dashboardCameraOn)
         {
             rccCamera.gameObject.SetActive(false);
             otherCamera.gameObject.SetActive(true);
-            camVal = true;
+            dashboardCameraOn = true;
         }
         else
         {
             rccCamera.gameObject.SetActive(true);
             otherCamera.gameObject.SetActive(false);
-            camVal = false;
+            dashboardCameraOn = false;
         }
     }
 
